@@ -21,7 +21,7 @@ public class SpawnSystem123 : MonoBehaviour {
 
 
     [HideInInspector]
-    public bool isFirstPoint;
+    public bool isFirstPoint = true;
     private Vector3 firstSpawnPoint;
     private Vector3 lastSpawnPoint;
 
