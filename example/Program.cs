@@ -66,6 +66,7 @@ weapon.shotPointsForFire = new[] { weapon.transform };
 weapon.prefabShot = new GameObject("WeaponShot");
 weapon.raycastHitVisualisation = new GameObject("HitMarker");
 weapon.delayShootingSprite = new GameObject("AmmoFill").AddComponent<UI2DSprite>();
+weapon.shootSound = weapon.gameObject.AddComponent<AudioSource>();
 weapon.reloadSound = weapon.gameObject.AddComponent<AudioSource>();
 weapon.ShootingLayer = 1 << 8;
 weapon.delayShooting = 0.25f;

@@ -178,6 +178,15 @@ public class Weapon : MonoBehaviour {
 
 
 
+            // A long sound starts once and plays on until its timer runs out; a short one plays per shot.
+            if (!isLongSound || timerSound <= 0)
+            {
+                shootSound.Play();
+                timerSound = MaxTimerSound;
+            }
+
+
+
             GameObject shootEffect = Instantiate(prefabShot);
 
             // Muzzle points cycle with the remaining ammo. With two points, curAmmo 5 picks index

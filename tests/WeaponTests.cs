@@ -31,6 +31,7 @@ public class WeaponTests
         weapon.prefabShot = new GameObject("Shot");
         weapon.raycastHitVisualisation = new GameObject("Marker");
         weapon.delayShootingSprite = new GameObject("Fill").AddComponent<UI2DSprite>();
+        weapon.shootSound = weapon.gameObject.AddComponent<AudioSource>();
         weapon.reloadSound = weapon.gameObject.AddComponent<AudioSource>();
         weapon.ShootingLayer = 1 << 8;
         weapon.delayShooting = 0.5f;
@@ -44,9 +45,13 @@ public class WeaponTests
     public void ShotPaysDamagesTheBotAfterItsDelayAndWaitsForTheNext()
     {
         int currency = PlayerPrefs.GetInt("Currency2");
+        pistol.isLongSound = true;
+        pistol.MaxTimerSound = 1;
         pistol.SetShotOn();
 
         Host.Frame(0.1f);
+        Assert.True(pistol.shootSound.isPlaying);
+        pistol.shootSound.Stop();
         Assert.Equal(currency + 5, PlayerPrefs.GetInt("Currency2"));
         Assert.Equal(3, pistol.curAmmo);
         Assert.Equal(0.75f, pistol.delayShootingSprite.fillAmount);
@@ -60,6 +65,8 @@ public class WeaponTests
         Assert.Equal(3, pistol.curAmmo);
         Host.Frame(0.1f);
         Assert.Equal(2, pistol.curAmmo);
+        // The long sound's timer has not run out, so it does not start again.
+        Assert.False(pistol.shootSound.isPlaying);
         Assert.Equal(currency + 10, PlayerPrefs.GetInt("Currency2"));
         Host.Frame(0.6f);
         Assert.False(bot);
