@@ -13,8 +13,6 @@ public class SoundPlayer : MonoBehaviour
     public AudioSource oneShotSoundsSource;
     public AudioSource loopSoundSource;
     public AudioSource[] sources;
-    
-    private bool isSoundMuted;
 
     void Awake()
     {

@@ -52,8 +52,6 @@ public class Weapon : MonoBehaviour {
 
     public GameObject raycastHitVisualisation;
 
-    Vector3 raycastHitPosition;
-
     public int damage = 10;
 
     public int rangeFire = 1000;
@@ -200,12 +198,6 @@ public class Weapon : MonoBehaviour {
             // Parenting only copies the muzzle's position and rotation; detaching stops the effect
             // from following the weapon.
             shootEffect.transform.SetParent(null);
-
-
-
-            Vector3 rayPosition = raycastHitVisualisation.transform.position;
-
-            float diatanceShot = Vector3.Distance(shotPoint.position, rayPosition);
 
 
 
