@@ -21,7 +21,7 @@ public class SpaceShip : MonoBehaviour {
 		delayFire -= Time.deltaTime;
 		if (delayFire <= 0) {
 			delayFire = maxDelayFire;
-			GameObject go = Instantiate(prefabShot, transform.position, transform.rotation) as GameObject;
+			GameObject go = Instantiate(prefabShot, transform.position, transform.rotation);
 			// Aim 10 units ahead, shifted up to 3 units up and right.
 			go.transform.LookAt(transform.position + transform.forward * 10 + Random.Range(-3.0f,3.0f)*transform.up+ Random.Range(-3.0f,3.0f)*transform.right);
 			go.GetComponent<ParticleSystem>().startColor = colorRay;

@@ -34,7 +34,7 @@ public class SpawnSystem123 : MonoBehaviour {
         // The point is skipped silently when an obstacle lies within checkRadius.
         if(!Physics.CheckSphere(spawnPoint, checkRadius, layerMaskObstacle.value))
         {
-            GameObject newPoint = Instantiate(spawnPointPrefab, spawnPoint, Quaternion.identity) as GameObject;
+            GameObject newPoint = Instantiate(spawnPointPrefab, spawnPoint, Quaternion.identity);
             // Parenting to this object keeps every point under the spawn system for deletion and
             // hiding.
             newPoint.transform.parent = transform;
